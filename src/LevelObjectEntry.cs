@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class LevelObjectEntry : MonoBehaviour
+{
+    [SerializeField]
+    protected GameObject prefab;
+}
