@@ -53,6 +53,7 @@ public class GamePlayUIScript : MonoBehaviour
 		totalZombie = 0;
 		winGame = false;
 		countDownTime = Constant.TIME_OUT;
+		InvokeRepeating ("countDown", 1, 1);
 		data = Resources.Load<AssetLevelData> ("Level/level" + gameLevel);
 
 		language = PlayerPrefs.GetString (Constant.LANGUAGE, "eng");
@@ -135,6 +136,7 @@ public class GamePlayUIScript : MonoBehaviour
 		}
 		// The lose dialog opens once the counter reaches zero or below.
 		if (countDownTime <= 0){
+			CancelInvoke ("countDown");
 			dialogLose.SetActive (true);
 			ads.Instance.ShowBannerAds ();
 			ads.gameoverCounter++;
@@ -167,6 +169,7 @@ public class GamePlayUIScript : MonoBehaviour
 					winTime = 0;
 				}
 				winGame = true;
+				CancelInvoke ("countDown");
 				dialogWin.SetActive (true);
 				ads.Instance.ShowBannerAds ();
 				ads.gameoverCounter++;
