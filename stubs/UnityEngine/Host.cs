@@ -111,8 +111,7 @@ namespace UnityEngine
 		// A contact as the physics engine reports it.
 		public static void contact (GameObject a, GameObject b)
 		{
-			Collider2D colliderA = a.GetComponents<Collider2D> ().FirstOrDefault (c => c.enabled);
-			Collider2D colliderB = b.GetComponents<Collider2D> ().FirstOrDefault (c => c.enabled);
+			Collider2D colliderA = collider (a), colliderB = collider (b);
 			if (colliderA?.isTrigger == true || colliderB?.isTrigger == true) {
 				foreach (var message in new[] { "OnTriggerEnter2D", "OnTriggerStay2D" }) {
 					a.SendMessage (message, colliderB, SendMessageOptions.DontRequireReceiver);
@@ -126,9 +125,11 @@ namespace UnityEngine
 
 		public static void part (GameObject a, GameObject b)
 		{
-			a.SendMessage ("OnTriggerExit2D", b.GetComponent<Collider2D> (), SendMessageOptions.DontRequireReceiver);
-			b.SendMessage ("OnTriggerExit2D", a.GetComponent<Collider2D> (), SendMessageOptions.DontRequireReceiver);
+			a.SendMessage ("OnTriggerExit2D", collider (b), SendMessageOptions.DontRequireReceiver);
+			b.SendMessage ("OnTriggerExit2D", collider (a), SendMessageOptions.DontRequireReceiver);
 		}
+
+		static Collider2D collider (GameObject go) => go.GetComponents<Collider2D> ().FirstOrDefault (c => c.enabled);
 
 		// The player leaves the app or comes back to it.
 		public static void pause (bool paused)
