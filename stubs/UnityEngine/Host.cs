@@ -56,7 +56,9 @@ namespace UnityEngine
 		public static bool frame ()
 		{
 			frames++;
-			for (var waiting = behaviours ().Where (b => !b.started).ToList (); waiting.Count > 0; waiting = behaviours ().Where (b => !b.started).ToList ()) {
+			// What Start creates starts in the same frame, before any Update.
+			List<MonoBehaviour> waiting;
+			while ((waiting = behaviours ().Where (b => !b.started).ToList ()).Count > 0) {
 				foreach (var b in waiting.Where (runs)) {
 					b.started = true;
 					send (b, "Start");
@@ -93,7 +95,7 @@ namespace UnityEngine
 			return true;
 		}
 
-		static List<MonoBehaviour> behaviours () => objects.Where (o => o.activeInHierarchy).SelectMany (o => o.components.OfType<MonoBehaviour> ()).Where (b => b.enabled).ToList ();
+		static List<MonoBehaviour> behaviours () => Object.FindObjectsOfType (typeof(MonoBehaviour)).Cast<MonoBehaviour> ().Where (b => b.enabled).ToList ();
 
 		static bool runs (MonoBehaviour b) => !b.destroyed && b.enabled && b.gameObject.activeInHierarchy;
 
