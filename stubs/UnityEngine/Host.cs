@@ -80,7 +80,8 @@ namespace UnityEngine
 				} else {
 					if (timer.repeat < 0)
 						timers.Remove (timer);
-					timer.due += timer.repeat;
+					else
+						timer.due += timer.repeat;
 					send (timer.owner, timer.method);
 				}
 			}
