@@ -4,6 +4,7 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Spine.Unity;
+using GoogleMobileAds.Api;
 
 /// <summary>
 /// Plays the engine's part: registers the scenes and the level assets that the scripts load,
@@ -23,7 +24,8 @@ public static class Scenes
 		step ();
 	}
 
-	// One frame; after a scene load, one more so that the new scene has started.
+	// One frame; after a scene load, one more so that the new scene has started, as also when a
+	// routine waits for the next frame.
 	static void step ()
 	{
 		if (Host.frame ())
@@ -40,6 +42,9 @@ public static class Scenes
 			return false;
 		case "show":
 			show ();
+			return true;
+		case "close":
+			InterstitialAd.close ();
 			return true;
 		case "wait":
 			for (int i = 0; i < Math.Round (number (words [1]) * 60); i++)
@@ -80,13 +85,17 @@ public static class Scenes
 
 	static float number (string word) => float.Parse (word, CultureInfo.InvariantCulture);
 
-	// An NGUI button's click: the public method of that name on the scene's scripts.
+	// An NGUI button's click: the public method of that name on the scene's scripts, started as a
+	// coroutine when it is one.
 	static void press (string method)
 	{
 		foreach (MonoBehaviour script in UnityEngine.Object.FindObjectsOfType (typeof(MonoBehaviour))) {
 			var found = script.GetType ().GetMethod (method, Type.EmptyTypes);
 			if (found != null && found.DeclaringType.Assembly == typeof(MenuScript).Assembly) {
-				found.Invoke (script, null);
+				if (found.ReturnType == typeof(System.Collections.IEnumerator))
+					script.StartCoroutine (method);
+				else
+					found.Invoke (script, null);
 				return;
 			}
 		}

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
@@ -227,7 +228,7 @@ public class GamePlayUIScript : MonoBehaviour
 	public void share ()
 	{
 		playClickSound ();
-		shareScreenShot ();
+		StartCoroutine ("shareScreenShot");
 	}
 
 	public void nextLevel ()
@@ -268,12 +269,13 @@ public class GamePlayUIScript : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Saves a screenshot, then sends an Android ACTION_SEND intent pointing at the file path under
-	/// persistentDataPath.
+	/// Saves a screenshot, then, once it is written at the end of the frame, sends an Android
+	/// ACTION_SEND intent pointing at the file path under persistentDataPath.
 	/// </summary>
-	public void shareScreenShot ()
+	public IEnumerator shareScreenShot ()
 	{
 		Application.CaptureScreenshot ("share.png");
+		yield return null;
 		string path = Application.persistentDataPath + "/share.png";
 		print ("image path " + path);
 		AndroidJavaClass intentClass = new AndroidJavaClass ("android.content.Intent");
@@ -282,7 +284,7 @@ public class GamePlayUIScript : MonoBehaviour
 		AndroidJavaClass uriClass = new AndroidJavaClass ("android.net.Uri");	
 		AndroidJavaObject uriObject = uriClass.CallStatic<AndroidJavaObject> ("parse", "file://" + path);
 		intentObject.Call<AndroidJavaObject> ("putExtra", intentClass.GetStatic<string> ("EXTRA_STREAM"), uriObject);
-		intentObject.Call<AndroidJavaObject> ("setType", "image/jpeg");
+		intentObject.Call<AndroidJavaObject> ("setType", "image/png");
 		intentObject.Call<AndroidJavaObject> ("putExtra", intentClass.GetStatic<string> ("EXTRA_SUBJECT"), "I Saw Zombie");
 		intentObject.Call<AndroidJavaObject> ("putExtra", intentClass.GetStatic<string> ("EXTRA_TEXT"), "Just played this great game! https://play.google.com/store/apps/details?id=com.isaw.zombie" + "  #isawzombie");
 		AndroidJavaClass unity = new AndroidJavaClass ("com.unity3d.player.UnityPlayer");

@@ -90,6 +90,7 @@ public class MapScript : MonoBehaviour {
 	/// browser page is skipped.
 	/// </summary>
 	IEnumerator OpenFacebookPage() {
+		leftApp = false;
 		Application.OpenURL("fb://page/0000000000000000");
 		yield return new WaitForSeconds (1);
 

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections;
 using UnityEngine.SceneManagement;
 using Spine.Unity;
 
@@ -231,11 +232,13 @@ public class MenuScript : MonoBehaviour {
 		leftApp = true;
 	}
 
-	public void shareScreenShot () {
+	public IEnumerator shareScreenShot () {
 		playClickSound ();
 		// A relative name is written under persistentDataPath on mobile, which is why the path
-		// below is built from it.
+		// below is built from it. The file is written at the end of the frame, so the intent goes
+		// out in the next one.
 		Application.CaptureScreenshot ("share.png");
+		yield return null;
 		string pathToFile = Application.persistentDataPath + "/share.png";
 		print ("image path " + pathToFile);
 
@@ -249,7 +252,7 @@ public class MenuScript : MonoBehaviour {
 		AndroidJavaObject uriObject = uriClass.CallStatic<AndroidJavaObject>("parse", "file://" + pathToFile);
 		intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_STREAM"), uriObject);
 
-		intentObject.Call<AndroidJavaObject> ("setType", "image/jpeg");
+		intentObject.Call<AndroidJavaObject> ("setType", "image/png");
 		intentObject.Call<AndroidJavaObject> ("putExtra", intentClass.GetStatic<string> ("EXTRA_SUBJECT"), "I Saw Zombie");
 		intentObject.Call<AndroidJavaObject> ("putExtra", intentClass.GetStatic<string> ("EXTRA_TEXT"), "Just played this great game! https://play.google.com/store/apps/details?id=com.isaw.zombie  #isawzombie");
 

@@ -3,6 +3,7 @@ using UnityEngine;
 
 public class TrapEntry : LevelObjectEntry
 {
+    [SerializeField]
     private Vector2 size;
     public void CreateTrap()
     {

@@ -86,6 +86,7 @@ public class ads : MonoBehaviour {
 		}
 
 		interstitial = new InterstitialAd(adUnitId);
+		interstitial.OnAdClosed += HandleInterstialAdClosed;
 
 		AdRequest request = new AdRequest.Builder().Build();
 
@@ -93,8 +94,7 @@ public class ads : MonoBehaviour {
 	}
 		
 	public void showAds() {
-		// Whether shown or not, a fresh interstitial is requested afterwards and replaces this
-		// one.
+		// A shown interstitial is replaced when it is closed; one not loaded yet is requested anew.
 		if (interstitial.IsLoaded()) {
 			interstitial.Show();
 		} else {
@@ -102,8 +102,6 @@ public class ads : MonoBehaviour {
 			interstitial.LoadAd(request);
 			RequestInterstitial ();
 		}
-
-		RequestInterstitial ();
 	}
 
 	public void HandleAdLoaded(object sender, System.EventArgs args)

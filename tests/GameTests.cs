@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 using Xunit;
 
@@ -106,6 +107,7 @@ public class GameTests : Play
 	{
 		open (1);
 		run ("share");
+		Assert.Equal (1, count ("screenshot share.png" + Environment.NewLine + "image path"));
 		Assert.Equal (1, count ("currentActivity.startActivity android.content.Intent setAction(android.content.Intent.ACTION_SEND) putExtra(android.content.Intent.EXTRA_STREAM, android.net.Uri.parse(file://" + Application.persistentDataPath + "/share.png))"));
 	}
 }

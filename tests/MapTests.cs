@@ -32,7 +32,11 @@ public class MapTests : Play
 	public void facebookOpensTheAppLinkThenOneWebPageASecondLater ()
 	{
 		Scenes.start ();
-		run ("play", "openFacebook", "openFacebook");
+		run ("play");
+		// A pause and a resume before the tap do not count as the app link leaving the game.
+		Host.pause (true);
+		Host.pause (false);
+		run ("openFacebook", "openFacebook");
 		Assert.Equal (1, count ("open fb://page/"));
 		run ("wait 0.9");
 		Assert.Equal (0, count ("open https://www.facebook.com/"));

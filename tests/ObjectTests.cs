@@ -2,6 +2,7 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Spine.Unity;
+using GoogleMobileAds.Api;
 using Xunit;
 
 public class ObjectTests : Play
@@ -128,6 +129,10 @@ public class ObjectTests : Play
 		run ("wait 1.1");
 		Assert.Equal ((3, 1), (count ("banner shown"), count ("interstitial-unit shown")));
 		Assert.Equal (0, ads.gameoverCounter);
+		// The shown ad stays until the player closes it; then a fresh one is loaded.
+		Assert.Equal ((0, 1), (count ("interstitial-unit destroyed"), count ("interstitial-unit loaded")));
+		InterstitialAd.close ();
+		Assert.Equal (2, count ("interstitial-unit loaded"));
 	}
 
 	[Fact]

@@ -1,5 +1,6 @@
 // Stand-in for the Google Mobile Ads plug-in: no ad service is reached; each call prints what it
 // did.
+using System;
 using UnityEngine;
 
 namespace GoogleMobileAds.Api
@@ -40,8 +41,13 @@ namespace GoogleMobileAds.Api
 
 	public class InterstitialAd
 	{
+		// The ad on the screen, until the player closes it.
+		public static InterstitialAd showing;
+
 		readonly string adUnitId;
 		bool loaded;
+
+		public event EventHandler<EventArgs> OnAdClosed;
 
 		public InterstitialAd (string adUnitId)
 		{
@@ -59,12 +65,25 @@ namespace GoogleMobileAds.Api
 		public void Show ()
 		{
 			loaded = false;
+			showing = this;
 			Debug.Log ("interstitial " + adUnitId + " shown");
+		}
+
+		public static void close ()
+		{
+			var ad = showing;
+			if (ad == null)
+				return;
+			showing = null;
+			Debug.Log ("interstitial " + ad.adUnitId + " closed");
+			ad.OnAdClosed?.Invoke (ad, EventArgs.Empty);
 		}
 
 		public void Destroy ()
 		{
 			loaded = false;
+			if (showing == this)
+				showing = null;
 			Debug.Log ("interstitial " + adUnitId + " destroyed");
 		}
 	}

@@ -25,7 +25,7 @@ namespace UnityEngine
 		internal static readonly Dictionary<string, Object> assets = new Dictionary<string, Object> ();
 		static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action> ();
 		static readonly Dictionary<(Type, string), MethodInfo[]> methods = new Dictionary<(Type, string), MethodInfo[]> ();
-		internal static string sceneToLoad;
+		internal static string sceneToLoad, screenshot;
 		static long frames;
 
 		public static double time => frames / 60.0;
@@ -36,7 +36,7 @@ namespace UnityEngine
 			timers.Clear ();
 			assets.Clear ();
 			scenes.Clear ();
-			sceneToLoad = null;
+			sceneToLoad = screenshot = null;
 			frames = 0;
 			AudioListener.volume = 1;
 		}
@@ -52,7 +52,8 @@ namespace UnityEngine
 			prefab.transform.children.ForEach (c => Host.prefab (c.gameObject));
 		}
 
-		// Runs one frame and tells whether a scene was loaded at its end.
+		// Runs one frame and tells whether the scripts wait for the next: a scene was loaded at its
+		// end, or a routine waits for a frame.
 		public static bool frame ()
 		{
 			frames++;
@@ -85,8 +86,15 @@ namespace UnityEngine
 					send (timer.owner, timer.method);
 				}
 			}
+			// The frame's end: the screenshot asked for is written, and what waits for a frame goes on
+			// in the next one.
+			if (screenshot != null)
+				Debug.Log ("screenshot " + screenshot);
+			screenshot = null;
+			var next = timers.Where (t => double.IsPositiveInfinity (t.due)).ToList ();
+			next.ForEach (t => t.due = time + 1 / 60.0);
 			if (sceneToLoad == null)
-				return false;
+				return next.Count > 0;
 			var name = sceneToLoad;
 			sceneToLoad = null;
 			foreach (var o in objects.Where (o => o.transform.parent == null && !o.keep).ToList ())
@@ -149,7 +157,7 @@ namespace UnityEngine
 		internal static void step (MonoBehaviour owner, IEnumerator routine)
 		{
 			if (routine.MoveNext ())
-				schedule (owner, null, routine, routine.Current is WaitForSeconds wait ? wait.seconds : 0, -1);
+				schedule (owner, null, routine, routine.Current is WaitForSeconds wait ? wait.seconds : double.PositiveInfinity, -1);
 		}
 
 		internal static object call (object target, string name) => find (target, name, 0).Invoke (target, null);
@@ -204,7 +212,8 @@ namespace UnityEngine
 
 		public static void OpenURL (string url) => Debug.Log ("open " + url);
 
-		public static void CaptureScreenshot (string filename) => Debug.Log ("screenshot " + filename);
+		// Written at the end of the frame, as in Unity.
+		public static void CaptureScreenshot (string filename) => Host.screenshot = filename;
 	}
 
 	// Kept in one file under persistentDataPath, read again when that path changes.
