@@ -94,6 +94,7 @@ public class MenuTests : Play
 	{
 		Scenes.start ();
 		run ("shareScreenShot");
+		Assert.Equal (1, count ("screenshot share.png"));
 		// The intent goes out once the screenshot has been written, at the frame's end.
 		Assert.Equal (1, count ("screenshot share.png" + Environment.NewLine + "image path"));
 		Assert.Equal (1, count ("currentActivity.startActivity android.content.Intent setAction(android.content.Intent.ACTION_SEND) putExtra(android.content.Intent.EXTRA_STREAM, android.net.Uri.parse(file://" + Application.persistentDataPath + "/share.png)) setType(image/png)"));
