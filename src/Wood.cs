@@ -32,10 +32,10 @@ public class Wood : MonoBehaviour
                 // Levels 2 and 61 hide every tutorial object on the first block removed.
                 if (PlayerPrefs.GetInt(Constant.SELECTED_LEVEL, 1) == 2 || PlayerPrefs.GetInt(Constant.SELECTED_LEVEL, 1) == 61)
                 {
-                    GameObject[] go2 = GameObject.FindGameObjectsWithTag("tutorial");
-                    if (go2 != null)
-                        for (int i = 0; i < go2.Length; i++)
-                            go2[i].SetActive(false);
+                    GameObject[] tutorials = GameObject.FindGameObjectsWithTag("tutorial");
+                    if (tutorials != null)
+                        for (int i = 0; i < tutorials.Length; i++)
+                            tutorials[i].SetActive(false);
                 }
 
                 GameObject go = GameObject.Find("UIScript");
