@@ -76,10 +76,10 @@ public class GamePlayUIScript : MonoBehaviour
 		lblLevel.GetComponent<UILabel> ().text = "Level " + gameLevel;
 		// Only spawned objects that have a Zombie component count toward the win, so totalZombie
 		// always equals zombieList.Count.
-		foreach (LevelObject go in data.GetAllObjects()) {
-			GameObject spawnedObject = Instantiate<GameObject> (go.prefab);
-			spawnedObject.transform.position = go.position;
-			spawnedObject.transform.eulerAngles = go.rotation;
+		foreach (LevelObject levelObject in data.GetAllObjects()) {
+			GameObject spawnedObject = Instantiate<GameObject> (levelObject.prefab);
+			spawnedObject.transform.position = levelObject.position;
+			spawnedObject.transform.eulerAngles = levelObject.rotation;
 			spawnedObject.transform.parent = parentGameObject;
 			//calculate win
 			if (spawnedObject.GetComponent<Zombie> () != null) {
