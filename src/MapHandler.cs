@@ -42,8 +42,7 @@ public class MapHandler : MonoBehaviour {
 
     private JSONNode ProcessInboundData(string data)
     {
-        var N = JSON.Parse(data);
-        return N;
+        return JSON.Parse(data);
     }
     #endregion
 }
