@@ -65,9 +65,7 @@ public class ads : MonoBehaviour {
 
 	void RequestBanner()
 	{
-		string adUnitId = BannerId;
-
-		bannerView = new BannerView (adUnitId, AdSize.Banner, AdPosition.Bottom);
+		bannerView = new BannerView (BannerId, AdSize.Banner, AdPosition.Bottom);
 
 		// Create an empty ad request.
 		AdRequest request = new AdRequest.Builder().Build();
@@ -78,14 +76,12 @@ public class ads : MonoBehaviour {
 
 	void RequestInterstitial()
 	{
-		string adUnitId = InterstitialId;
-
 		// Clean up before creating a new interstitial.
 		if (interstitial != null) {
 			interstitial.Destroy();
 		}
 
-		interstitial = new InterstitialAd(adUnitId);
+		interstitial = new InterstitialAd(InterstitialId);
 		interstitial.OnAdClosed += HandleInterstialAdClosed;
 
 		AdRequest request = new AdRequest.Builder().Build();
