@@ -3,7 +3,7 @@ using UnityEngine;
 public class UIScaleAnimation : MonoBehaviour {
 	public void open () {
 		gameObject.SetActive (true);
-		transform.localScale = new Vector3 (1, 1, 1);
+		transform.localScale = Vector3.one;
 	}
 
 	public void close () {

@@ -192,7 +192,7 @@ namespace UnityEngine
 		Transform parentTransform;
 		public Vector3 localPosition;
 		public Vector3 eulerAngles;
-		public Vector3 localScale = new Vector3 (1, 1, 1);
+		public Vector3 localScale = Vector3.one;
 
 		public Vector3 position {
 			get => parentTransform == null ? localPosition : parentTransform.position + localPosition;
